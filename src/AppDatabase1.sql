@@ -1,0 +1,1 @@
+CREATE TABLE Part (PN nvarchar(100) NOT NULL PRIMARY KEY, Qty float NOT NULL)
