@@ -34,11 +34,13 @@ namespace SmartDeviceProject_PD.Code
         }
 
         /// <summary>
-        /// 判断是否为数字: digits with an optional decimal part, e.g. "3" or "2.5"; no sign, space or letter.
+        /// 判断是否为数字: digits with an optional decimal part, e.g. "3" or "2.5"; no sign, space or letter,
+        /// and within float's range, so that Convert.ToSingle after it cannot throw.
         /// </summary>
         public static bool IsNumber(string text)
         {
-            return Regex.IsMatch(text, "^[0-9]+(\\.[0-9]+)?$");
+            float value;
+            return Regex.IsMatch(text, "^[0-9]+(\\.[0-9]+)?$") && float.TryParse(text, out value);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace SmartDeviceProject_PD.Tests
         {
             Assert.True(DAL.IsNumber("3"));
             Assert.True(DAL.IsNumber("2.5"));
-            foreach (string text in new string[] { "", "abc", "1e3", "-3", " 3", "1.", "3a", "１" })
+            foreach (string text in new string[] { "", "abc", "1e3", "-3", " 3", "1.", "3a", "１", new string('9', 50) })
             {
                 Assert.False(DAL.IsNumber(text), text);
             }
