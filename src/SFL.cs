@@ -58,12 +58,17 @@ namespace SmartDeviceProject_PD
                 Conn.Open();
             }
             SqlCeDataAdapter ada = new SqlCeDataAdapter(cmd);
-            ada.Fill(DataSet);
-            ada.Dispose();
-            cmd.Dispose();
-            // Close runs only when Fill succeeds; an exception leaves the connection open and the
-            // command undisposed.
-            Conn.Close();
+            try
+            {
+                ada.Fill(DataSet);
+            }
+            finally
+            {
+                // Runs on both paths, so the connection is closed even when Fill fails.
+                ada.Dispose();
+                cmd.Dispose();
+                Conn.Close();
+            }
             return DataSet;
         }
         /// <summary>
@@ -131,9 +136,17 @@ namespace SmartDeviceProject_PD
                 Conn.Open();
             }
             // Null when the query returns no rows; callers treat that as a missing record.
-            object obj = cmd.ExecuteScalar();
-            cmd.Dispose();
-            Conn.Close();
+            object obj;
+            try
+            {
+                obj = cmd.ExecuteScalar();
+            }
+            finally
+            {
+                // Runs on both paths, so the connection is closed even when the query fails.
+                cmd.Dispose();
+                Conn.Close();
+            }
             return obj;
 
         }

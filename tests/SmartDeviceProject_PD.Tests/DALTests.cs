@@ -60,6 +60,10 @@ namespace SmartDeviceProject_PD.Tests
             Assert.Null(SFL.ExecuteScalar("SELECT Qty FROM Part WHERE PN = 'none'", new SqlCeParameter[0]));
             Assert.Equal(-1, SFL.ExecuteNonQuery("INSERT INTO Part (PN, Qty) VALUES ('6901234567890', 1)", new SqlCeParameter[0]));
             Assert.Equal(ConnectionState.Closed, SFL.Conn.State);
+            Assert.ThrowsAny<Exception>(() => SFL.ExecuteDataSet("SELECT * FROM None", new SqlCeParameter[0]));
+            Assert.Equal(ConnectionState.Closed, SFL.Conn.State);
+            Assert.ThrowsAny<Exception>(() => SFL.ExecuteScalar("SELECT * FROM None", new SqlCeParameter[0]));
+            Assert.Equal(ConnectionState.Closed, SFL.Conn.State);
         }
     }
 }
