@@ -41,7 +41,7 @@ namespace SmartDeviceProject_PD
             tbxSN.Text = "";
             tbxQty.Text = "";
             lblMessage.Text = "";
-            lblMessage.BackColor = Color.FromArgb(0xC9, 220, 233);
+            lblMessage.BackColor = Color.FromArgb(201, 220, 233);
             tbxSN.Focus();
         }
 
