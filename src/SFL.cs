@@ -16,7 +16,7 @@ namespace SmartDeviceProject_PD
         /// CodeBase is a URI string, so the derived folder may keep a "file:" prefix; the database
         /// file is expected beside the executing assembly.
         /// </summary>
-        private static string AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()); 
+        private static string AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase); 
         private static string constr = "Data Source= " + AppPath + "\\AppDatabase1.sdf;";
         private static SqlCeConnection _Conn = null;
 
